@@ -1,0 +1,73 @@
+using UnityEngine;
+
+
+
+/// <summary>
+/// Walks left or right toward the player's x position, keeping its vertical velocity.
+/// </summary>
+public class EnemyMove_Teddy : MonoBehaviour {
+    public GameObject player;
+
+    private enum facingState
+    {
+        right,
+        left,
+    }
+    float playerPositionX;
+    float judgeRightLeft;
+
+    Rigidbody2D rgd;
+
+    public float moveSpeed = 2;
+    public bool facingRight = false;
+
+    facingState FacingState;
+
+    // Use this for initialization
+    void Start ()
+    {
+        player = GameObject.Find("Player");
+
+        rgd = GetComponent<Rigidbody2D>();
+
+        // The player's x is read once here and never updated, so the enemy moves toward where the
+        // player stood at start.
+        playerPositionX = player.transform.position.x;
+        FacingState = facingState.left; 
+    }
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        Judge();
+
+        switch (FacingState)
+        {
+            case facingState.left:
+                facingRight = false;
+                // Only x is driven; y stays under physics so gravity keeps acting.
+                rgd.velocity = new Vector2(-moveSpeed, rgd.velocity.y);
+                break;
+            case facingState.right:
+                facingRight = true;
+                rgd.velocity = new Vector2( moveSpeed , rgd.velocity.y);
+                break;
+                
+        }
+
+    }
+
+    private void Judge()
+    {
+        // A positive value means the target lies to the right; zero counts as left.
+        judgeRightLeft = playerPositionX - transform.position.x;
+
+        if (judgeRightLeft > 0 )
+        {
+            FacingState = facingState.right;
+        }else
+        {
+            FacingState = facingState.left;
+        }
+    }
+}

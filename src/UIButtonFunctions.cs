@@ -1,0 +1,44 @@
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+
+/// <summary>
+/// Menu button helpers: a click sound plus scene loading and quitting.
+/// </summary>
+public class UIButtonFunctions : MonoBehaviour {
+
+    public AudioClip OnClickSound;
+    public Button Button;
+
+    // Use this for initialization
+    void Start () {
+        // The public Button field is already the component; GetComponent returns that same
+        // component.
+        Button btn = Button.GetComponent<Button>();
+        btn.onClick.AddListener(TaskOnClick);     
+    }
+
+    void TaskOnClick()
+    {
+        // Assigning the click sound to the music source means the next Play of that source plays
+        // it, until a level sets new music.
+        SoundManager.instance.musicSource.clip = OnClickSound;
+        SoundManager.instance.PlaySingle(OnClickSound);
+    }
+    // Update is called once per frame
+    void Update () {
+	
+	}
+
+    public void LoadScene(string levelName)
+    {
+        SceneManager.LoadScene(levelName);
+    }
+
+    public void QuitGame()
+    {
+        // Application.Quit has no effect in the editor.
+        Application.Quit();
+    }
+
+}
