@@ -266,9 +266,8 @@ public class Player : MonoBehaviour {
             if (touch.phase == TouchPhase.Began)
             {
                 touchLeftOrigin = touch.position;         // store start drag point
-                // Joystick is set to the raw screen position on touch start, so movement begins
-                // before any drag.
-                joystickPosition = touch.position;
+                // No drag has happened yet, so the joystick starts from zero.
+                joystickPosition = Vector2.zero;
             }
             if (touch.phase == TouchPhase.Ended)
             {
@@ -291,9 +290,8 @@ public class Player : MonoBehaviour {
                 
 
                 dotProduct = Mathf.Clamp01(dotProduct);
-                // The return value is discarded, so dragDelta is not limited; the joystick gets
-                // the raw pixel drag.
-                Vector2.ClampMagnitude(dragDelta, dotProduct);
+                // The joystick takes the drag limited to that length.
+                dragDelta = Vector2.ClampMagnitude(dragDelta, dotProduct);
                 
                 joystickPosition = dragDelta;
                 

@@ -13,6 +13,23 @@ public class PlayerTests : GameTest
         Assert.Equal(new[] { player.gravityChangeSound }, Sfx);
     }
 
+    [Fact]
+    public void DragOnTheLeftHalfMovesThePlayerAtMovementSpeed()
+    {
+        Player player = Level();
+        Rigidbody2D body = player.GetComponent<Rigidbody2D>();
+        Touch(100f, TouchPhase.Began);
+        Assert.Equal(0f, body.velocity.x);
+        Touch(40f, TouchPhase.Moved);
+        Assert.Equal(-player.movementSpeed, body.velocity.x, 4);
+        Touch(160f, TouchPhase.Moved);
+        Assert.Equal(player.movementSpeed, body.velocity.x, 4);
+        Assert.Equal(-1f, player.transform.localScale.x);
+        Touch(160f, TouchPhase.Ended);
+        Assert.Equal(0f, body.velocity.x);
+        Assert.Equal(-9.81f, Physics2D.gravity.y);
+    }
+
     // The example's world is 40 x 20 around the origin; an aspect of 2 makes the view 20 x 10.
     [Theory]
     [InlineData(3f, 1f, 3f, 1f)]
