@@ -30,9 +30,6 @@ public class EnemyMove_Teddy : MonoBehaviour {
 
         rgd = GetComponent<Rigidbody2D>();
 
-        // The player's x is read once here and never updated, so the enemy moves toward where the
-        // player stood at start.
-        playerPositionX = player.transform.position.x;
         FacingState = facingState.left; 
     }
 	
@@ -59,7 +56,9 @@ public class EnemyMove_Teddy : MonoBehaviour {
 
     private void Judge()
     {
-        // A positive value means the target lies to the right; zero counts as left.
+        // The player's x of this frame; a positive value means the player lies to the right, zero
+        // counts as left.
+        playerPositionX = player.transform.position.x;
         judgeRightLeft = playerPositionX - transform.position.x;
 
         if (judgeRightLeft > 0 )

@@ -108,6 +108,23 @@ public class PlayerTests : GameTest
     }
 
     [Fact]
+    public void TeddyWalksTowardThePlayerOfThisFrame()
+    {
+        Player player = Level();
+        EnemyMove_Teddy teddy = GameObject.Find("Teddy").GetComponent<EnemyMove_Teddy>();
+        Rigidbody2D body = teddy.GetComponent<Rigidbody2D>();
+        body.velocity = new Vector2(0f, -3f);
+        player.transform.position = new Vector3(teddy.transform.position.x + 5f, 0f, 0f);
+        Engine.Step(0.1f);
+        Assert.Equal(teddy.moveSpeed, body.velocity.x);
+        Assert.Equal(-3f, body.velocity.y);
+        Assert.True(teddy.facingRight);
+        player.transform.position = new Vector3(teddy.transform.position.x - 5f, 0f, 0f);
+        Engine.Step(0.1f);
+        Assert.Equal(-teddy.moveSpeed, body.velocity.x);
+    }
+
+    [Fact]
     public void ChangeLevel1StopsTheMusicAndLoadsTheNextScene()
     {
         Player player = Level();
