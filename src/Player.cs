@@ -233,6 +233,7 @@ public class Player : MonoBehaviour {
 
         }
 
+        GetInputFromKeyboard();
     }
    
     private void ToggleGravityOnRightSideTouch(Touch touch)
@@ -453,9 +454,6 @@ public class Player : MonoBehaviour {
 
     }
 
-    /// <summary>
-    /// Not called in the shown code.
-    /// </summary>
     private void GetInputFromKeyboard()
     {
         if (Input.GetKey(KeyCode.A))

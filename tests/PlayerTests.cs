@@ -30,6 +30,35 @@ public class PlayerTests : GameTest
         Assert.Equal(-9.81f, Physics2D.gravity.y);
     }
 
+    [Fact]
+    public void KeyboardTurnsThePlayerAndFlipsGravityOncePerPress()
+    {
+        Player player = Level();
+        Input.SetKey(KeyCode.W, true);
+        Engine.Step(0.1f);
+        Assert.Equal(9.81f, Physics2D.gravity.y);
+        Assert.Equal(-1f, player.transform.localScale.y);
+        Assert.Equal(new[] { player.gravityChangeSound }, Sfx);
+        Engine.Step(0.1f);
+        Assert.Equal(9.81f, Physics2D.gravity.y);
+        Input.SetKey(KeyCode.W, false);
+
+        PauseGame pause = Camera.main.GetComponent<PauseGame>();
+        pause.pauseGame();
+        Input.SetKey(KeyCode.W, true);
+        Engine.Step(0.1f);
+        Assert.Equal(9.81f, Physics2D.gravity.y);
+        pause.pauseGame();
+
+        Input.SetKey(KeyCode.D, true);
+        Engine.Step(0.1f);
+        Assert.Equal(-1f, player.transform.localScale.x);
+        Input.SetKey(KeyCode.D, false);
+        Input.SetKey(KeyCode.A, true);
+        Engine.Step(0.1f);
+        Assert.Equal(1f, player.transform.localScale.x);
+    }
+
     // The example's world is 40 x 20 around the origin; an aspect of 2 makes the view 20 x 10.
     [Theory]
     [InlineData(3f, 1f, 3f, 1f)]
