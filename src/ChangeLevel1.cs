@@ -2,7 +2,8 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// On entering this trigger, stops the shared music and loads the scene named in SceneToLoad.
+/// When the player enters this trigger, stops the shared music and loads the scene named in
+/// SceneToLoad.
 /// </summary>
 public class ChangeLevel1 : MonoBehaviour {
 
@@ -18,11 +19,14 @@ public class ChangeLevel1 : MonoBehaviour {
 	
 	}
 
-    void OnTriggerEnter2D()
+    void OnTriggerEnter2D(Collider2D shouldBePlayer)
     {
-        // Stopped first because the SoundManager persists across loads and its music would
-        // otherwise keep playing.
-        SoundManager.instance.musicSource.Stop();
-        SceneManager.LoadScene(SceneToLoad);
+        if (shouldBePlayer.tag == "Player")
+        {
+            // Stopped first because the SoundManager persists across loads and its music would
+            // otherwise keep playing.
+            SoundManager.instance.musicSource.Stop();
+            SceneManager.LoadScene(SceneToLoad);
+        }
     }
 }

@@ -157,6 +157,10 @@ public class PlayerTests : GameTest
     public void ChangeLevel1StopsTheMusicAndLoadsTheNextScene()
     {
         Player player = Level();
+        GameObject.Find("Exit").SendMessage("OnTriggerEnter2D", Solid("Bullet", "Untagged").GetComponent<Collider2D>());
+        Engine.Step(0.1f);
+        Assert.True(SoundManager.instance.musicSource.isPlaying);
+        Assert.Equal("Level1", Scene);
         GameObject.Find("Exit").SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
         Assert.False(SoundManager.instance.musicSource.isPlaying);
         Engine.Step(0.1f);
