@@ -20,9 +20,8 @@ public class UIButtonFunctions : MonoBehaviour {
 
     void TaskOnClick()
     {
-        // Assigning the click sound to the music source means the next Play of that source plays
-        // it, until a level sets new music.
-        SoundManager.instance.musicSource.clip = OnClickSound;
+        // The click sound goes to the sfx source, so the music source keeps its clip and plays on.
+        SoundManager.instance.sfxSource.clip = OnClickSound;
         SoundManager.instance.PlaySingle(OnClickSound);
     }
     // Update is called once per frame

@@ -47,8 +47,14 @@ public class ScriptTests : GameTest
         Load("Menu");
         Engine.Step(0.1f);
         UIButtonFunctions play = GameObject.Find("Play").GetComponent<UIButtonFunctions>();
+        AudioSource music = SoundManager.instance.musicSource;
+        AudioClip playing = new AudioClip();
+        music.clip = playing;
+        music.Play();
         play.Button.onClick.Invoke();
         Assert.Equal(play.OnClickSound, Sfx.Last());
+        Assert.Same(playing, music.clip);
+        Assert.True(music.isPlaying);
 
         bool quit = false;
         System.Action onQuit = () => quit = true;
