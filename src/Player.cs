@@ -270,7 +270,7 @@ public class Player : MonoBehaviour {
                 // No drag has happened yet, so the joystick starts from zero.
                 joystickPosition = Vector2.zero;
             }
-            if (touch.phase == TouchPhase.Ended)
+            if (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled)
             {
                 touchLeftOrigin = -Vector2.one;
                 // Only x is cleared, so the y value stays behind.
