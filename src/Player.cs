@@ -422,7 +422,7 @@ public class Player : MonoBehaviour {
         {
             touchLeftOrigin = -Vector2.one;
             joystickPosition = Vector2.zero;
-            rgd.velocity = (Vector2)Vector3.zero;
+            rgd.velocity = Vector3.zero;
 
             MakePlayerSpriteInvisible();
 
