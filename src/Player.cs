@@ -279,20 +279,20 @@ public class Player : MonoBehaviour {
 
             if (touch.phase == TouchPhase.Moved)
             {
-                float dotProduct = 0f;
+                float dragLength = 0f;
                 // The drag is measured in pixels from the start of the touch.
                 Vector2 dragDelta = touch.position - touchLeftOrigin;
-                dotProduct = dragDelta.magnitude;
+                dragLength = dragDelta.magnitude;
                 
                 // Maps a length of 0.25..0.9 onto 0..1; pixel lengths are far above 0.9, so after
                 // clamping this is nearly always 1.
-                dotProduct = Utils.RangeMap(dotProduct, 0.25f, 0.9f, 0f, 1f);
+                dragLength = Utils.RangeMap(dragLength, 0.25f, 0.9f, 0f, 1f);
 
                 
 
-                dotProduct = Mathf.Clamp01(dotProduct);
+                dragLength = Mathf.Clamp01(dragLength);
                 // The joystick takes the drag limited to that length.
-                dragDelta = Vector2.ClampMagnitude(dragDelta, dotProduct);
+                dragDelta = Vector2.ClampMagnitude(dragDelta, dragLength);
                 
                 joystickPosition = dragDelta;
                 
