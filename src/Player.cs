@@ -328,7 +328,7 @@ public class Player : MonoBehaviour {
     }
 
     /// <summary>
-    /// Not called in the shown code.
+    /// Not called.
     /// </summary>
     private void verticalFlipDown()
     {
