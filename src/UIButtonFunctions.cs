@@ -20,8 +20,8 @@ public class UIButtonFunctions : MonoBehaviour {
 
     void TaskOnClick()
     {
-        // The click sound goes to the sfx source, so the music source keeps its clip and plays on.
-        SoundManager.instance.sfxSource.clip = OnClickSound;
+        // PlaySingle puts the click sound on the sfx source, so the music source keeps its clip and
+        // plays on.
         SoundManager.instance.PlaySingle(OnClickSound);
     }
     // Update is called once per frame
